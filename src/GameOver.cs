@@ -78,7 +78,7 @@ public class GameOver : MonoBehaviour {
             timeupsprite.SetActive(false);
 
             if (PlayerPrefs.GetInt("Level") == unlockedLevel)
-                PlayerPrefs.SetInt("UnlockedLevel", unlockedLevel);
+                PlayerPrefs.SetInt("UnlockedLevel", unlockedLevel + 1);
 
 
 

@@ -69,7 +69,7 @@ public class LevelManager : MonoBehaviour
             Time.timeScale = 1;
             Invoke("GamePlayAfterLoading", 1f);
             // Saved before the 1 s delay so GamePlay reads it when it loads.
-            PlayerPrefs.SetInt("Level", levelID);
+            PlayerPrefs.SetInt("Level", levelID - 1);
             Debug.Log("Level Selected From Level Manager : " + PlayerPrefs.GetInt("Level"));
         }
         else

@@ -29,9 +29,9 @@ public class LevelTime : MonoBehaviour {
 			seconds = (int)time % 60;
 		}
 		text.GetComponent<Text> ().text = minutes.ToString () + ":" + seconds.ToString ();
-		if (time <= 1f && startTime == false) {
+		if (time <= 1f && startTime == true) {
 			Debug.Log ("Time ENd");
-			startTime = true;
+			startTime = false;
 			gameManager.GameOverScenerio ("TimeUp");
 		}
 	}
