@@ -103,9 +103,9 @@ namespace UnityEngine
         internal static void Send(Component target, string methodName, params object[] args)
         {
             MethodInfo method = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (method == null || method.GetParameters().Length != args.Length)
+            ParameterInfo[] parameters = method == null ? null : method.GetParameters();
+            if (parameters == null || parameters.Length != args.Length)
                 return;
-            ParameterInfo[] parameters = method.GetParameters();
             for (int i = 0; i < args.Length; i++)
                 if (!parameters[i].ParameterType.IsInstanceOfType(args[i]))
                     args[i] = Convert.ChangeType(args[i], parameters[i].ParameterType);
