@@ -262,6 +262,10 @@ public class GameManager : MonoBehaviour
 
     public void GameOverScenerio(string status)
     {
+        // A level ends once: later escapes, time-up or kills keep the first result.
+        if (isGameComplete)
+            return;
+        isGameComplete = true;
 
         shootingControls.SetActive(false);
         Debug.Log("GameOVer Scenerio " + status);
@@ -342,6 +346,7 @@ public class GameManager : MonoBehaviour
         GameConstants.head_shot = 0;
         GameConstants.animaldead = false;
         GameConstants.cashachieved = 0;
+        isGameComplete = false;
     }
 
     public void OnPauseButtonPressed()

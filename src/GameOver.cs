@@ -121,6 +121,8 @@ public class GameOver : MonoBehaviour {
 
     public void OnRestartButtonClicked()
     {
+        // Start advanced Level, so step back to replay the level that just ended.
+        PlayerPrefs.SetInt("Level", currentLevel - 1);
 
         Application.LoadLevel("GamePlay");
 

@@ -20,9 +20,8 @@ public class MainMenuScript : MonoBehaviour {
 	}
 	
     void Update(){
-        // GetKey stays true on every frame the key is held, so this block repeats for the whole
-        // hold.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so a held key asks for one ad.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             exitDialog.SetActive(true);
             if (UnityEngine.Advertisements.Advertisement.IsReady())

@@ -20,7 +20,7 @@ namespace UnityEngine
         public static bool quit;
         internal static List<(string name, Action build)> buildList = new List<(string name, Action build)>();
         internal static int loadedLevel = -1, nextLevel = -1;
-        internal static KeyCode[] held = new KeyCode[0];
+        internal static KeyCode[] held = new KeyCode[0], heldBefore = new KeyCode[0];
         internal static double time;
         internal static readonly List<Call> invokes = new List<Call>();
 
@@ -40,6 +40,7 @@ namespace UnityEngine
         // Awake and Start where due, then Update.
         public static void Step(float seconds, params KeyCode[] keys)
         {
+            heldBefore = held;
             held = keys;
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
@@ -52,7 +53,6 @@ namespace UnityEngine
             foreach (Behaviour b in Behaviours())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy)
                     Send(b, "Update");
-            held = new KeyCode[0];
         }
 
         // Pending Invoke calls die with their scene.

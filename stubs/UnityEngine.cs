@@ -219,6 +219,12 @@ namespace UnityEngine
         {
             return Array.IndexOf(Engine.held, key) >= 0;
         }
+
+        // True on the frame the host starts holding a key.
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return GetKey(key) && Array.IndexOf(Engine.heldBefore, key) < 0;
+        }
     }
 
     public static class Application

@@ -339,6 +339,17 @@ public class JobTests
     }
 
     [Fact]
+    public void J15_RestartReplaysTheLevelThatTimedOut()
+    {
+        PlayerPrefs.SetString("GameOver", "TimeUp");
+        Open(4);
+        Assert.Equal(1, PlayerPrefs.GetInt("Level"));
+        Do("click Restart");
+        Assert.Equal("GamePlay", Scene);
+        Assert.StartsWith("Hello Sniper", TextOf("Objective"));
+    }
+
+    [Fact]
     public void J16_EffectHidesTwoSecondsOfScaledTimeAfterItStarts()
     {
         Open(3);
@@ -386,7 +397,6 @@ public class JobTests
     [InlineData(2, "LevelManager", "Back", "MainMenu")]
     [InlineData(2, "LevelSelection", "Back", "MainMenu")]
     [InlineData(2, "LevelSelectionScript", "Back", "MainMenu")]
-    [InlineData(4, "LevelSelection", "Restart", "GamePlay")]
     [InlineData(4, "LevelSelection", "Home", "MainMenu")]
     public void SceneButtonsLoadTheirScene(int scene, string levelScreen, string button, string loaded)
     {
