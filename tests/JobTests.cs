@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/JOBS.md, then the rules the jobs rest on, each run through the scenes
+/// One test a job of the game, then the rules the jobs rest on, each run through the scenes
 /// that example/ builds and the player's typed commands, as the program joins them.
 /// </summary>
 public class JobTests
@@ -54,7 +54,7 @@ public class JobTests
     static string Scene { get { return Application.loadedLevelName; } }
 
     [Fact]
-    public void J1_SplashLoadsTheMainMenuAfterTwoAndAHalfSeconds()
+    public void SplashLoadsTheMainMenuAfterTwoAndAHalfSeconds()
     {
         Open(0);
         Do("wait 2.4");
@@ -64,7 +64,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J2_MainMenuButtons()
+    public void MainMenuButtons()
     {
         Open(1);
         Do("click Rate", "click MoreApps", "click Sound");
@@ -77,7 +77,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J3_HoldingEscapeOpensTheExitDialog()
+    public void PressingEscapeOpensTheExitDialog()
     {
         Open(1);
         Do("key Escape");
@@ -91,7 +91,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J4_LevelGridStartsTheChosenLevel()
+    public void LevelGridStartsTheChosenLevel()
     {
         Open(2, "LevelManager");
         Assert.Equal(1, PlayerPrefs.GetInt("UnlockedLevel"));
@@ -106,7 +106,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J5_LevelCarouselStepsThroughTheLevels()
+    public void LevelCarouselStepsThroughTheLevels()
     {
         PlayerPrefs.SetInt("UnlockedLevel", 1);
         Open(2);
@@ -128,7 +128,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J6_LevelButtonsStartAnOpenLevel()
+    public void LevelButtonsStartAnOpenLevel()
     {
         Open(2, "LevelSelectionScript");
         Assert.Null(Find("Lock1"));
@@ -144,7 +144,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J7_LevelStartsPausedOnItsObjective()
+    public void LevelStartsPausedOnItsObjective()
     {
         PlayerPrefs.SetInt("Level", 1);
         GameConstants.totalCash = 500;
@@ -165,7 +165,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J8_ShotsLowerHitPointsAndKillOnce()
+    public void ShotsLowerHitPointsAndKillOnce()
     {
         PlayerPrefs.SetInt("Level", 1);
         Open(3);
@@ -187,7 +187,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J9_ReachingTheTargetCompletesTheLevel()
+    public void ReachingTheTargetCompletesTheLevel()
     {
         Open(3);
         Do("click OK", "send Prisoner1 ApplyDamage 100");
@@ -206,7 +206,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J10_EscapesFailTheLevelAtTheLimit()
+    public void EscapesFailTheLevelAtTheLimit()
     {
         Open(3);
         Do("click OK", "touch Prisoner1 MissedPoint");
@@ -222,7 +222,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J11_TimerEndsTheLevelAsTimeUp()
+    public void TimerEndsTheLevelAsTimeUp()
     {
         Open(3);
         Do("click OK");
@@ -239,7 +239,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J12_PauseMenu()
+    public void PauseMenu()
     {
         Open(3);
         Do("click OK", "click Pause");
@@ -257,7 +257,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J13_PrisonersWanderBetweenWaypointsAndDie()
+    public void PrisonersWanderBetweenWaypointsAndDie()
     {
         Open(3);
         Do("click OK");
@@ -289,7 +289,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J14_AnimalPlaysItsClipsDiesAndEscapes()
+    public void AnimalPlaysItsClipsDiesAndEscapes()
     {
         Open(3);
         Do("click OK");
@@ -315,7 +315,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_ResultScreenAddsUpAndUnlocksTheNextLevel()
+    public void ResultScreenAddsUpAndUnlocksTheNextLevel()
     {
         PlayerPrefs.SetString("GameOver", "LevelComplete");
         GameConstants.totalCash = 500;
@@ -339,7 +339,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J15_RestartReplaysTheLevelThatTimedOut()
+    public void RestartReplaysTheLevelThatTimedOut()
     {
         PlayerPrefs.SetString("GameOver", "TimeUp");
         Open(4);
@@ -350,7 +350,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J16_EffectHidesTwoSecondsOfScaledTimeAfterItStarts()
+    public void EffectHidesTwoSecondsOfScaledTimeAfterItStarts()
     {
         Open(3);
         Do("wait 3");
@@ -362,7 +362,7 @@ public class JobTests
     }
 
     [Fact]
-    public void J17_EnemyStartsAtFullHealth()
+    public void EnemyStartsAtFullHealth()
     {
         Open(3);
         EnemyScript enemy = Find("Enemy").GetComponent<EnemyScript>();
