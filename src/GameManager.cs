@@ -73,7 +73,7 @@ public class GameManager : MonoBehaviour
         setCurrentObjective(currentLevel);
         ObjectiveDialogTextSet(currentLevelNumber);
 
-        textforkillAnimal.GetComponent<Text>().text = countAchieved.ToString() + " / " + targetLevelCount[currentLevelNumber].ToString();
+        textforkillAnimal.text = countAchieved.ToString() + " / " + targetLevelCount[currentLevelNumber].ToString();
 
         cashtext.text = GameConstants.totalCash.ToString();
 
@@ -229,7 +229,7 @@ public class GameManager : MonoBehaviour
 
         Debug.Log("Count "+istargetAchieved);
         countAchieved++;
-        textforkillAnimal.GetComponent<Text>().text = countAchieved.ToString() + " / " + targetLevelCount[currentLevelNumber].ToString();
+        textforkillAnimal.text = countAchieved.ToString() + " / " + targetLevelCount[currentLevelNumber].ToString();
 
 
 
@@ -281,7 +281,7 @@ public class GameManager : MonoBehaviour
            
 
 
-            levelComplete.GetComponent<Image>().enabled = true;
+            levelComplete.enabled = true;
 
         }
         else if (status == "TimeUp")
@@ -289,14 +289,14 @@ public class GameManager : MonoBehaviour
             GameConstants.cashachieved = 0;
 
             PlayerPrefs.SetString("GameOver", "TimeUp");
-            levelfail.GetComponent<Image>().enabled = true;
+            levelfail.enabled = true;
           
         }
         else if (status == "GameOver")
         {
             GameConstants.cashachieved = 0;
             PlayerPrefs.SetString("GameOver", "GameOver");
-            levelfail.GetComponent<Image>().enabled = true;
+            levelfail.enabled = true;
           
         }
         // On scaled time, the wait message shows at 1 s, the advert at 2.5 s and the scene change

@@ -69,15 +69,15 @@ public class LevelSelection : MonoBehaviour {
 		// While the locked dialog is up, every button is disabled, so only its OK button can close
 		// it.
 		if (lockedDialog.activeSelf) {
-			forwardButton.GetComponent<Button>().interactable = false;
-			previousbutton.GetComponent<Button>().interactable = false;
-			selectbutton.GetComponent<Button>().interactable = false;
-			backButton.GetComponent<Button>().interactable = false;
+			forwardButton.interactable = false;
+			previousbutton.interactable = false;
+			selectbutton.interactable = false;
+			backButton.interactable = false;
 		}  else {
-			forwardButton.GetComponent<Button>().interactable = true;
-			previousbutton.GetComponent<Button>().interactable = true;
-			selectbutton.GetComponent<Button>().interactable = true;
-			backButton.GetComponent<Button>().interactable = true;
+			forwardButton.interactable = true;
+			previousbutton.interactable = true;
+			selectbutton.interactable = true;
+			backButton.interactable = true;
 			
 		}
 	}

@@ -64,7 +64,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	{
 		GameObject.Find ("buttonclick").GetComponent<AudioSource> ().Play ();
 		// The tapped button is read from the event system, not from the level argument.
-		if (!EventSystem.current.currentSelectedGameObject.gameObject.transform.GetChild (0).gameObject.activeSelf) 
+		if (!EventSystem.current.currentSelectedGameObject.transform.GetChild (0).gameObject.activeSelf) 
 		{
 			PlayerPrefs.SetInt("Level", level);
 			print("Current Level "+PlayerPrefs.GetInt("Level", level));
