@@ -179,10 +179,9 @@ public class AnimalAI : MonoBehaviour
 
     T GetRandomEnum<T>()
     {
-        System.Array A = System.Enum.GetValues(typeof(T));
+        System.Array values = System.Enum.GetValues(typeof(T));
         // The int overload of Range excludes the maximum, so the indices run from 0 to Length-1.
-        T V = (T)A.GetValue(UnityEngine.Random.Range(0, A.Length));
-        return V;
+        return (T)values.GetValue(UnityEngine.Random.Range(0, values.Length));
     }
 
 

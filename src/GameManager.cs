@@ -169,7 +169,7 @@ public class GameManager : MonoBehaviour
 
 
         // Child order under levels must match the level numbers, with child 0 as level 0.
-        return levels.transform.GetChild(currentLevelNumber).gameObject;
+        return levels.transform.GetChild(levelID).gameObject;
     
     }
 

@@ -55,7 +55,7 @@ public class GameOver : MonoBehaviour {
         loadingSprite.SetActive(false);
 
 
-        headShot.text = ((GameConstants.head_shot + "*" + "100" + "=" + (GameConstants.head_shot * 100)).ToString());
+        headShot.text = GameConstants.head_shot + "*" + "100" + "=" + (GameConstants.head_shot * 100);
         cashtext.text = GameConstants.cashachieved.ToString();
 
        // For example, a total of 2000, a level reward of 1000 and 3 head shots give
