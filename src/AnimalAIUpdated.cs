@@ -29,7 +29,7 @@ public class AnimalAIUpdated : MonoBehaviour
     Animation animation_component;
 
     public GameManager gameManger;
-    int r;
+    int waypointIndex;
 
 
     // Use this for initialization
@@ -91,9 +91,9 @@ public class AnimalAIUpdated : MonoBehaviour
         if (animal_navMeshAgent.remainingDistance < 1)
         {
             // An empty waypoint array makes the index access throw.
-            r = Random.Range(0, animalTargetForNevMesh.Length);
-            animal_navMeshAgent.SetDestination(animalTargetForNevMesh[r].transform.position);
-            t = animalTargetForNevMesh[r].transform;
+            waypointIndex = Random.Range(0, animalTargetForNevMesh.Length);
+            animal_navMeshAgent.SetDestination(animalTargetForNevMesh[waypointIndex].transform.position);
+            t = animalTargetForNevMesh[waypointIndex].transform;
 
         }
 

@@ -28,17 +28,17 @@ public class LevelSelection : MonoBehaviour {
 	void Start () {
 		currentLevel = PlayerPrefs.GetInt ("Level");
 		unlockedLevel = PlayerPrefs.GetInt ("UnlockedLevel");
-		int destroyCounter=0;
+		int firstLevel=0;
 		for (int i = 0; i < levelImages.Length; i++) {
 			levelImages [i].gameObject.SetActive (false);
 		}
-		// destroyCounter is always 0, so the picker opens on the first level to match counter;
+		// The picker opens on the first level to match counter;
 		// levelImages and levelnumbers must not be empty.
-		levelImages [destroyCounter].gameObject.SetActive (true);
+		levelImages [firstLevel].gameObject.SetActive (true);
 		for (int i = 0; i < levelnumbers.Length; i++) {
 			levelnumbers[i].gameObject.SetActive(false);
 		}
-		levelnumbers[destroyCounter].gameObject.SetActive(true);
+		levelnumbers[firstLevel].gameObject.SetActive(true);
 		loading.SetActive (false);
 	}
 
